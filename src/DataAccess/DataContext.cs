@@ -84,9 +84,7 @@ namespace LogAnalyserWin.DataAccess
                 }
 
                 reader.Close();
-                // Counts every line read, skipped ones too, less one; a file with 10 lines reports
-                // 9.
-                lineCount--;
+                // Counts every line read, skipped ones too.
                 Console.WriteLine("There were {0} logs in file {1}.", lineCount, pathSource);
             }
         }
