@@ -38,8 +38,9 @@ namespace LogAnalyserWin.Tests
             }
 
             Assert.Contains($"There were 3 logs in file {first}.", output.ToString());
-            Assert.Equal(new[] { 3, 1, 2 }, dataContext.LogItems.Select(x => x.Line));
-            Assert.Equal(new DateTime(2024, 5, 3, 10, 0, 0, 500), dataContext.LogItems.Last().DateAndTime);
+            var items = dataContext.LogItems;
+            Assert.Equal(new[] { 3, 1, 2 }, items.Select(x => x.Line));
+            Assert.Equal(new DateTime(2024, 5, 3, 10, 0, 0, 500), items.Last().DateAndTime);
             Assert.Empty(dataContext.Errors);
         }
 
